@@ -118,7 +118,7 @@ namespace VELSAVEL
                 {
                     FuncData pdata = singledatas[idx];
 
-                    Intent intent2 = new Intent(this, typeof(FuncListDetail));
+                    Intent intent2 = new Intent(this, typeof(RelaListDetail));
                     intent2.PutExtra("Server", EServer);
                     intent2.PutExtra("SessionGuid", ESessionGuid);
                     intent2.PutExtra("FuncTag", pdata.FuncTag);

@@ -18,7 +18,7 @@ using Android.Support.V4.App;
 
 namespace VELSAVEL
 {
-    [Activity(Label = "正航行動家", WindowSoftInputMode = SoftInput.AdjustPan, Theme = "@android:style/Theme.Holo.Light")]
+    [Activity(Label = "正航行動家", MainLauncher = true, WindowSoftInputMode = SoftInput.AdjustPan, Theme = "@android:style/Theme.Holo.Light")]
     public class LoginActivity : Activity
     {
         public static Para loginPara;

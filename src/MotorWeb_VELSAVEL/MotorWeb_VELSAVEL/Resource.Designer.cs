@@ -156,6 +156,78 @@ namespace VELSAVEL {
 			// aapt resource value: 0x7f02001c
 			public const int Title = 2130837532;
 			
+			// aapt resource value: 0x7f02001d
+			public const int ic_action_star = 2130837533;
+			
+			// aapt resource value: 0x7f02001e
+			public const int ic_action_move = 2130837534;
+			
+			// aapt resource value: 0x7f02001f
+			public const int ic_action_file = 2130837535;
+			
+			// aapt resource value: 0x7f020020
+			public const int ic_action_paste = 2130837536;
+			
+			// aapt resource value: 0x7f020021
+			public const int ic_action_edit = 2130837537;
+			
+			// aapt resource value: 0x7f020022
+			public const int ic_action_graph = 2130837538;
+			
+			// aapt resource value: 0x7f020023
+			public const int logo = 2130837539;
+			
+			// aapt resource value: 0x7f020024
+			public const int Treasure = 2130837540;
+			
+			// aapt resource value: 0x7f020025
+			public const int basic = 2130837541;
+			
+			// aapt resource value: 0x7f020026
+			public const int Briefcase_icon = 2130837542;
+			
+			// aapt resource value: 0x7f020027
+			public const int flow = 2130837543;
+			
+			// aapt resource value: 0x7f020028
+			public const int Chart_icon = 2130837544;
+			
+			// aapt resource value: 0x7f020029
+			public const int interface_icon = 2130837545;
+			
+			// aapt resource value: 0x7f02002a
+			public const int home = 2130837546;
+			
+			// aapt resource value: 0x7f02002b
+			public const int favourite = 2130837547;
+			
+			// aapt resource value: 0x7f02002c
+			public const int fun = 2130837548;
+			
+			// aapt resource value: 0x7f02002d
+			public const int order = 2130837549;
+			
+			// aapt resource value: 0x7f02002e
+			public const int style = 2130837550;
+			
+			// aapt resource value: 0x7f02002f
+			public const int store = 2130837551;
+			
+			// aapt resource value: 0x7f020030
+			public const int chart = 2130837552;
+			
+			// aapt resource value: 0x7f020031
+			public const int info = 2130837553;
+			
+			// aapt resource value: 0x7f020032
+			public const int close = 2130837554;
+			
+			// aapt resource value: 0x7f020033
+			public const int drawer_shadow = 2130837555;
+			
+			// aapt resource value: 0x7f020034
+			public const int ic_drawer = 2130837556;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -292,6 +364,57 @@ namespace VELSAVEL {
 			// aapt resource value: 0x7f070022
 			public const int webview = 2131165218;
 			
+			// aapt resource value: 0x7f07002a
+			public const int home_content_frame = 2131165226;
+			
+			// aapt resource value: 0x7f07002b
+			public const int imgLogo = 2131165227;
+			
+			// aapt resource value: 0x7f07002c
+			public const int gvMenu = 2131165228;
+			
+			// aapt resource value: 0x7f07002d
+			public const int Image1 = 2131165229;
+			
+			// aapt resource value: 0x7f07002e
+			public const int LaunchCellImage = 2131165230;
+			
+			// aapt resource value: 0x7f07002f
+			public const int LaunchCellText = 2131165231;
+			
+			// aapt resource value: 0x7f070030
+			public const int list = 2131165232;
+			
+			// aapt resource value: 0x7f070031
+			public const int ActivityIcon = 2131165233;
+			
+			// aapt resource value: 0x7f070032
+			public const int ActivityTitle = 2131165234;
+			
+			// aapt resource value: 0x7f070033
+			public const int img = 2131165235;
+			
+			// aapt resource value: 0x7f070034
+			public const int btnMain = 2131165236;
+			
+			// aapt resource value: 0x7f070035
+			public const int filtertext = 2131165237;
+			
+			// aapt resource value: 0x7f070036
+			public const int itemsvalue = 2131165238;
+			
+			// aapt resource value: 0x7f070037
+			public const int filterText = 2131165239;
+			
+			// aapt resource value: 0x7f070038
+			public const int lvItems = 2131165240;
+			
+			// aapt resource value: 0x7f070039
+			public const int textview = 2131165241;
+			
+			// aapt resource value: 0x7f07003a
+			public const int EditText = 2131165242;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -412,6 +535,57 @@ namespace VELSAVEL {
 			
 			// aapt resource value: 0x7f030024
 			public const int zxingscannerfragmentlayout = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int Home = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int MainMenu = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int ServeLayout = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int LaunchCell = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int FavouriteFrag = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int ActivityList_Row = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int FavouriteLayout = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int AboutFrag = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int AboutText = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int SampleFilter = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int FuncListData = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int RelaListData = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int FlowFrag = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int DetailData = 2130903090;
+			
+			// aapt resource value: 0x7f030033
+			public const int FlowDetail = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int Dialog_Layout = 2130903092;
+			
+			// aapt resource value: 0x7f030035
+			public const int Report = 2130903093;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -34,7 +34,7 @@ namespace VELSAVEL
       string funcName = Intent.GetStringExtra("FuncName");
       ESystemType = Intent.GetIntExtra("SystemType", 0);
       EAppFunctionType = Intent.GetIntExtra("AppFunctionType", 0);
-      currentFavourite = new Favourite{FuncTag=EFuncTag, FuncName=funcName, ID=EID, SystemType=ESystemType, AppFunctionType=EAppFunctionType};
+      currentFavourite = FavouriteManager.GetFavourite(EID);
       SetContentView(Resource.Layout.FavouriteLayout);
       var dialog = FindViewById<DialogListView>(Android.Resource.Id.List);
       dialog.Root = InitializeRoot();

@@ -67,7 +67,7 @@ namespace VELSAVEL
 			    default:
 			      break;
 			  }
-			  transaction.Replace(Resource.Id.fragment_container, fragment);
+			  transaction.Replace(Resource.Id.home_content_frame, fragment);
 			  transaction.Commit();
 			};
 			
