@@ -79,7 +79,7 @@ namespace Android
 			}
 		}
 
-		public static void Post(Action action)
+		internal static void Post(Action action)
 		{
 			queue.Enqueue(action);
 		}
@@ -273,7 +273,7 @@ namespace Android
 			return lines;
 		}
 
-		public static string Screen()
+		static string Screen()
 		{
 			var screen = new System.Text.StringBuilder();
 			screen.AppendLine(Top == null ? "(the app is closed)" : "==== " + Top.ActionBar.Title + " ====");
@@ -295,7 +295,7 @@ namespace Android
 			return modals.Count > 0 ? Modal().Concat(Notifications()) : Notifications().Concat(Content());
 		}
 
-		public static string Execute(string command)
+		static string Execute(string command)
 		{
 			int space = command.IndexOf(' ');
 			string verb = space < 0 ? command : command.Substring(0, space);

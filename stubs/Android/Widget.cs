@@ -250,7 +250,7 @@ namespace Android.Widget
 		internal void PerformItemClick(int position)
 		{
 			if (ItemClick != null)
-				ItemClick(this, new ItemClickEventArgs(this, rows[position], position, adapter.GetItemId(position)));
+				ItemClick(this, new ItemClickEventArgs(rows[position], position, adapter.GetItemId(position)));
 		}
 
 		protected internal override void Render(List<Line> lines)
@@ -278,15 +278,13 @@ namespace Android.Widget
 
 		public class ItemClickEventArgs : EventArgs
 		{
-			public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+			public ItemClickEventArgs(View view, int position, long id)
 			{
-				Parent = parent;
 				View = view;
 				Position = position;
 				Id = id;
 			}
 
-			public AdapterView Parent { get; private set; }
 			public View View { get; private set; }
 			public int Position { get; private set; }
 			public long Id { get; private set; }
