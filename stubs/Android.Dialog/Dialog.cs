@@ -20,7 +20,9 @@ namespace Android.Dialog
 
 		public string Caption { get; set; }
 
-		internal abstract void Render(Context context, List<Line> lines);
+		internal virtual void Render(Context context, List<Line> lines)
+		{
+		}
 
 		internal virtual void Selected()
 		{
@@ -80,11 +82,6 @@ namespace Android.Dialog
 		public void Add(Section section)
 		{
 			Sections.Add(section);
-		}
-
-		internal override void Render(Context context, List<Line> lines)
-		{
-			lines.Add(new Line(Caption));
 		}
 
 		public IEnumerator<Section> GetEnumerator()

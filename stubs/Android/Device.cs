@@ -232,7 +232,7 @@ namespace Android
 		static View Build(Context context, XElement xml)
 		{
 			string tag = xml.Name.LocalName;
-			var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetExportedTypes())
+			var type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.GetExportedTypes())
 				.FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && (tag.Contains(".")
 					? string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase)
 					: new[] { "Android.Widget.", "Android.Webkit.", "Android.Views." }.Contains(t.FullName.Substring(0, t.FullName.Length - t.Name.Length)) && t.Name == tag));
