@@ -6,14 +6,6 @@ namespace VELSAVEL.Tests
 	{
 		static readonly string[] Customers = { "tap 登入", "tap 基本資料", "tap 客戶資料" };
 
-		static string[] Then(string[] first, params string[] more)
-		{
-			var all = new string[first.Length + more.Length];
-			first.CopyTo(all, 0);
-			more.CopyTo(all, first.Length);
-			return all;
-		}
-
 		[Fact]
 		public void FunctionsAreListedWithTheirCountsAndOpenTheFilterScreen()
 		{
@@ -34,14 +26,14 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string all = Phone.Last(phone.Run(Then(Customers, "tap 查詢")));
+				string all = Phone.Last(phone.Run(Phone.Then(Customers, "tap 查詢")));
 				Assert.Contains("-  台中\n- C002#大同貿易\n-  台北\n- C001#範例商行\n- C004#北極星電子\n-  高雄\n- C003#南方實業", all);
 
-				string taipei = Phone.Last(phone.Run(Then(Customers, "type 群組： 台北", "tap 查詢")));
+				string taipei = Phone.Last(phone.Run(Phone.Then(Customers, "type 群組： 台北", "tap 查詢")));
 				Assert.Contains("[過濾: ]\n-  台北\n- C001#範例商行\n- C004#北極星電子\n", taipei);
 				Assert.DoesNotContain("C002", taipei);
 
-				string none = Phone.Last(phone.Run(Then(Customers, "type 主要： ZZZ", "tap 查詢")));
+				string none = Phone.Last(phone.Run(Phone.Then(Customers, "type 主要： ZZZ", "tap 查詢")));
 				Assert.Equal(new[] { "==== 客戶資料 ====", "[過濾: ]" }, Phone.Lines(none.Replace("(notification) 正航行動家: 推播啟用成功\n", "")));
 			}
 		}
@@ -51,7 +43,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then(Customers, "tap 查詢", "type 過濾 北極", "tap 北極星", "back", "type 過濾", "tap 台北"));
+				string transcript = phone.Run(Phone.Then(Customers, "tap 查詢", "type 過濾 北極", "tap 北極星", "back", "type 過濾", "tap 台北"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("[過濾: 北極]\n- C004#北極星電子\n(", screens[5]);
 				Assert.Contains("==== 客戶資料明細 ====", screens[6]);
@@ -66,7 +58,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then(Customers, "tap 掃描條件", "tap 主要條件", "scan C003", "tap 掃描條件", "tap 次要條件", "back", "tap 查詢"));
+				string transcript = phone.Run(Phone.Then(Customers, "tap 掃描條件", "tap 主要條件", "scan C003", "tap 掃描條件", "tap 次要條件", "back", "tap 查詢"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("(popup) 群組條件\n(popup) 主要條件\n(popup) 次要條件\n(popup) 取消", screens[4]);
 				Assert.Contains("(camera)", screens[5]);
@@ -81,7 +73,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then(Customers, "tap 查詢", "tap C002", "tap 聯絡電話", "back", "tap 送貨地址", "back", "tap 客戶全稱"));
+				string transcript = phone.Run(Phone.Then(Customers, "tap 查詢", "tap C002", "tap 聯絡電話", "back", "tap 送貨地址", "back", "tap 客戶全稱"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("==== 客戶資料明細 ====\n-- 客戶資料 --\n客戶編號 C002\n客戶簡稱 大同貿易", screens[5]);
 				Assert.Contains("(dialer) tel:04-2233-4455", screens[6]);
@@ -96,7 +88,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then(Customers, "tap 查詢", "tap C002", "menu", "tap 銷貨憑單", "type 過濾 S0013", "tap S0013"));
+				string transcript = phone.Run(Phone.Then(Customers, "tap 查詢", "tap C002", "menu", "tap 銷貨憑單", "type 過濾 S0013", "tap S0013"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("(menu) 訂購憑單\n(menu) 銷貨憑單", screens[6]);
 				Assert.StartsWith("tap 銷貨憑單\n==== 銷貨憑單 ====\n[過濾: ]\n-  2026/01/05\n- S0002#大同貿易\n", screens[7]);

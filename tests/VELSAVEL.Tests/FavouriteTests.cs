@@ -7,20 +7,12 @@ namespace VELSAVEL.Tests
 	{
 		static readonly string[] Mine = { "tap 登入", "tap 我的選單" };
 
-		static string[] Then(params string[] more)
-		{
-			var all = new string[Mine.Length + more.Length];
-			Mine.CopyTo(all, 0);
-			more.CopyTo(all, Mine.Length);
-			return all;
-		}
-
 		[Fact]
 		public void TheFirstListOpensDataAndReportsButNotTheWelcome()
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("tap 歡迎使用正航行動家", "tap 訂購憑單", "back", "tap 年度各月銷售分析"));
+				string transcript = phone.Run(Phone.Then(Mine, "tap 歡迎使用正航行動家", "tap 訂購憑單", "back", "tap 年度各月銷售分析"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("- [image interface_icon] 歡迎使用正航行動家\n- [image basic] 客戶資料\n- [image basic] 產品基本資料\n"
 					+ "- [image Briefcase_icon] 訂購憑單\n- [image Briefcase_icon] 銷貨憑單\n- [image Chart_icon] 年度各月銷售分析\n- [image Chart_icon] 前10大產品銷售分析\n", screens[2]);
@@ -35,7 +27,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("menu", "tap 新增選單", "menu", "tap 電子表單", "tap 請假單", "tap 儲存", "tap 請假單", "tap 查詢"));
+				string transcript = phone.Run(Phone.Then(Mine, "menu", "tap 新增選單", "menu", "tap 電子表單", "tap 請假單", "tap 儲存", "tap 請假單", "tap 查詢"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("==== 選單內容 ====\n-- 自訂選單 --\n內容： \n", screens[4]);
 				Assert.Contains("(menu) 基本資料\n(menu) 單據資料\n(menu) 電子表單\n(menu) 報表分析", screens[5]);
@@ -52,7 +44,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("menu", "tap 修改/取消", "tap 銷貨憑單", "type 內容： 本月銷貨", "tap 儲存", "tap 產品基本資料", "tap 刪除", "menu", "tap 修改/取消", "tap 本月銷貨"));
+				string transcript = phone.Run(Phone.Then(Mine, "menu", "tap 修改/取消", "tap 銷貨憑單", "type 內容： 本月銷貨", "tap 儲存", "tap 產品基本資料", "tap 刪除", "menu", "tap 修改/取消", "tap 本月銷貨"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.StartsWith("tap 修改/取消\n==== 我的選單(修改) ====", screens[4]);
 				Assert.Contains("==== 選單內容 ====\n-- 自訂選單 --\n內容： 銷貨憑單", screens[5]);

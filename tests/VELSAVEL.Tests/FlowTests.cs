@@ -6,20 +6,12 @@ namespace VELSAVEL.Tests
 	{
 		static readonly string[] Forms = { "tap 登入", "tap 簽核表單" };
 
-		static string[] Then(params string[] more)
-		{
-			var all = new string[Forms.Length + more.Length];
-			Forms.CopyTo(all, 0);
-			more.CopyTo(all, Forms.Length);
-			return all;
-		}
-
 		[Fact]
 		public void TheWaitingFormsAreListedByDateAndFiltered()
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("type 過濾 陳", "type 過濾", "tap L0003"));
+				string transcript = phone.Run(Phone.Then(Forms, "type 過濾 陳", "type 過濾", "tap L0003"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("[過濾: ]\n-  2026/12/01\n- 李小華#請假單 L0001\n- 陳志明#請假單 L0002\n-  2026/12/03\n- 李小華#請假單 L0003\n(", screens[2]);
 				Assert.DoesNotContain("L0004", screens[2]);
@@ -35,7 +27,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("tap L0002", "tap 同意", "type 輸入意見內容 早日康復", "tap 確定", "home", "tap 簽核表單", "tap L0001", "tap 同意", "tap 確定", "tap L0001", "tap 同意", "tap 確定"));
+				string transcript = phone.Run(Phone.Then(Forms, "tap L0002", "tap 同意", "type 輸入意見內容 早日康復", "tap 確定", "home", "tap 簽核表單", "tap L0001", "tap 同意", "tap 確定", "tap L0001", "tap 同意", "tap 確定"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("[訊息]\n簽核同意確認\n[輸入意見內容: ]\n<確定>\n<取消>", screens[4]);
 				Assert.Contains("(toast) 同意成功", screens[6]);
@@ -51,7 +43,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("tap L0003", "tap 駁回", "type 輸入意見內容 日期衝突", "tap 確定", "tap L0003", "tap 駁回", "tap 確定", "home", "tap 簽核表單"));
+				string transcript = phone.Run(Phone.Then(Forms, "tap L0003", "tap 駁回", "type 輸入意見內容 日期衝突", "tap 確定", "tap L0003", "tap 駁回", "tap 確定", "home", "tap 簽核表單"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("[訊息]\n簽核駁回確認\n", screens[4]);
 				Assert.Contains("(toast) 駁回成功", screens[6]);
@@ -66,7 +58,7 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Then("tap L0001", "tap 同意", "tap 取消", "back", "home", "tap 簽核表單"));
+				string transcript = phone.Run(Phone.Then(Forms, "tap L0001", "tap 同意", "tap 取消", "back", "home", "tap 簽核表單"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.StartsWith("tap 取消\n==== 簽核表單明細 ====", screens[5]);
 				Assert.DoesNotContain("[訊息]", screens[5]);

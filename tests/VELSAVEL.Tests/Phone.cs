@@ -63,6 +63,12 @@ namespace VELSAVEL.Tests
 			}
 		}
 
+		// The commands that reach a screen, then those typed there.
+		public static string[] Then(string[] first, params string[] more)
+		{
+			return first.Concat(more).ToArray();
+		}
+
 		// The screen after the last command.
 		public static string Last(string transcript)
 		{
