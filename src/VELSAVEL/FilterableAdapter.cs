@@ -30,6 +30,20 @@ namespace VELSAVEL
             return _matchItems[position];
         }
 
+        // 第 position 列在 items（不含分組列）中的位置：同樣文字的第幾列，就是 items 中同樣文字的第幾筆
+        public int IndexIn(string[] items, int position)
+        {
+            string text = GetItem(position);
+            int nth = 0;
+            for (int p = 0; p < position; p++)
+                if (GetItem(p) == text)
+                    nth++;
+            for (int i = 0; i < items.Length; i++)
+                if (items[i] == text.Trim() && nth-- == 0)
+                    return i;
+            return -1;
+        }
+
         public void ResetSearch()
         {
             _matchItems = _allItems;

@@ -112,7 +112,7 @@ namespace VELSAVEL
             {
                 Java.Lang.Object fdmobject = _listview.GetItemAtPosition(e.Position);  
 
-                int idx = Array.IndexOf(_items2, fdmobject.ToString().Trim());
+                int idx = _adapter.IndexIn(_items2, e.Position);
 
                 if(idx >= 0)
                 {

@@ -50,7 +50,7 @@ namespace VELSAVEL
 
         //靜態：若交易採Application處理需要為靜態
         /// <summary>
-        /// 登錄（Get）--> 取得 SessionGuid
+        /// 登錄（Post）--> 取得 SessionGuid
         /// </summary>
         /// <param name="sServer"> 傳入WebService位址 </param>
         /// <param name="sID"> 使用者ID </param>
@@ -62,20 +62,20 @@ namespace VELSAVEL
         {
             string rSessionGuid = string.Empty;
 
-            //URL格式：http://<Server>/Services/AndroidService.asmx/Login?<參數> 
-            string urlStr = sServer + "/Services/AndroidService.asmx/Login?";
-            string parStr = String.Format("UserID=\"{0}\"&Password=\"{1}\"&CompanyID=\"{2}\"&Lang={3}&TokenKey=\"{4}\"", sID, sPassword, sCompanyID, 0, sTokenKey);
-
-            urlStr += parStr;
+            //URL格式：http://<Server>/Services/AndroidService.asmx/Login，<參數> 以 JSON 放在 POST 內容，不放網址
+            string urlStr = sServer + "/Services/AndroidService.asmx/Login";
+            string parStr = new JObject { { "UserID", sID }, { "Password", sPassword }, { "CompanyID", sCompanyID }, { "Lang", 0 }, { "TokenKey", sTokenKey } }.ToString();
 
             WebRequest request = WebRequest.Create(urlStr);
             request.ContentType = "application/json; charset=utf-8";
-            request.Method = "GET";
+            request.Method = "POST";
 
             Message = string.Empty;
 
             try
             {
+                using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
+                    streamWriter.Write(parStr);
                 using (HttpWebResponse httpWebResponse = request.GetResponse() as HttpWebResponse)
                 {
                     if (httpWebResponse.StatusCode != HttpStatusCode.OK)
@@ -281,8 +281,8 @@ namespace VELSAVEL
             //URL格式：http://<Server>/Services/AndroidService.asmx/GetFormList2?<參數> 
             string urlStr = sServer + "/Services/AndroidService.asmx/GetFormList2?";
             string parStr = String.Format("SessionGuid=\"{0}\"&SystemType={1}&FuncTag=\"{2}\"" +
-                "&FilterGroupBy=\"{3}\"&FilterMainTag=\"{4}\"&FilterSubTag=\"{5}\""
-                , sSessionGuid, iSystemType, sFuncTag, sGroupBy, sMainTag, sSubTag);
+                "&FilterGroupBy={3}&FilterMainTag={4}&FilterSubTag={5}"
+                , sSessionGuid, iSystemType, sFuncTag, QueryValue(sGroupBy), QueryValue(sMainTag), QueryValue(sSubTag));
 
             urlStr += parStr;
 
@@ -444,8 +444,8 @@ namespace VELSAVEL
         {
             //URL格式：http://<Server>/Services/AndroidService.asmx/WorkflowAgree?<參數> 
             string urlStr = xServer + "/Services/AndroidService.asmx/WorkflowAgree?";
-            string parStr = String.Format("SessionGuid=\"{0}\"&SystemType=\"{1}\"&FuncTag=\"{2}\"&BillID=\"{3}\"&Opinion=\"{4}\""
-                                                , xSessionGuid, xSystemType, xFuncTag, xID, xNote);
+            string parStr = String.Format("SessionGuid=\"{0}\"&SystemType=\"{1}\"&FuncTag=\"{2}\"&BillID=\"{3}\"&Opinion={4}"
+                                                , xSessionGuid, xSystemType, xFuncTag, xID, QueryValue(xNote));
 
             urlStr += parStr;
 
@@ -480,8 +480,9 @@ namespace VELSAVEL
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Message = e.Message;
             }
             return false;
         }
@@ -490,8 +491,8 @@ namespace VELSAVEL
         {
             //URL格式：http://<Server>/Services/AndroidService.asmx/WorkflowUnAgree?<參數> 
             string urlStr = xServer + "/Services/AndroidService.asmx/WorkflowUnAgree?";
-            string parStr = String.Format("SessionGuid=\"{0}\"&SystemType=\"{1}\"&FuncTag=\"{2}\"&BillID=\"{3}\"&Opinion=\"{4}\""
-                                                , xSessionGuid, xSystemType, xFuncTag, xID, xNote);
+            string parStr = String.Format("SessionGuid=\"{0}\"&SystemType=\"{1}\"&FuncTag=\"{2}\"&BillID=\"{3}\"&Opinion={4}"
+                                                , xSessionGuid, xSystemType, xFuncTag, xID, QueryValue(xNote));
 
             urlStr += parStr;
 
@@ -526,8 +527,9 @@ namespace VELSAVEL
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Message = e.Message;
             }
             return false;
         }
@@ -649,9 +651,16 @@ namespace VELSAVEL
             else
                 rData = xData.Substring(8, xData.Length - 13);
 
-            rData = rData.Replace("\\", string.Empty);
+            //還原 JSON 字串的跳脫字元（\" \\ \n \uXXXX）
+            rData = (string)JToken.Parse("\"" + rData + "\"");
 
             return rData;
+        }
+
+        //參數值：JSON 字串，再做 URL 編碼
+        static string QueryValue(string xValue)
+        {
+            return Uri.EscapeDataString(Newtonsoft.Json.JsonConvert.ToString(xValue));
         }
 
         public static JsonObject GetTestDetail()
@@ -659,6 +668,7 @@ namespace VELSAVEL
             xRelationFuncTag = null;
             xRelationFuncName = null;
             xRelationSystemType = null;
+            xRelationCount = null;
 
             string Str = "{\"title\": \"客戶資料\", \"sections\": [{\"header\": \"\", \"elements\": [{\"value\": \"0072\", \"lines\": \"3\", \"linebreak\": \"word-wrap\", \"type\": \"string\", \"caption\": \"客戶編號\"}, {\"value\": \"範例公司\", \"lines\": \"3\", \"linebreak\": \"word-wrap\", \"type\": \"string\", \"caption\": \"客戶全稱\"}, {\"value\": \"tel://0212345678\", \"lines\": \"3\", \"linebreak\": \"word-wrap\", \"type\": \"string\", \"ontap\": \"VELSAVEL.FuncListDetail.OnTapFunc\", \"caption\": \"聯絡電話一\"}, {\"value\": \"\", \"lines\": \"3\", \"linebreak\": \"word-wrap\", \"type\": \"string\", \"caption\": \"送貨地址\"}]}]}";
             JsonObject jbj = (JsonObject)JsonObject.Parse(Str);

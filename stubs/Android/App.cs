@@ -43,6 +43,8 @@ namespace Android.App
 		string title;
 		View contentView;
 		internal readonly List<Android.Support.V4.App.Fragment> Fragments = new List<Android.Support.V4.App.Fragment>();
+		// Made once, as the action bar makes it, until the activity invalidates it.
+		internal Menu OptionsMenu;
 
 		public Activity()
 		{
@@ -115,6 +117,7 @@ namespace Android.App
 
 		public void InvalidateOptionsMenu()
 		{
+			OptionsMenu = null;
 			Device.CloseOptionsMenu();
 		}
 

@@ -311,7 +311,11 @@ namespace Android
 			{
 				case "tap":
 					var lines = Reachable().Where(l => l.Tap != null && l.Label != null).ToList();
-					var line = lines.FirstOrDefault(l => l.Label.Trim() == rest) ?? lines.FirstOrDefault(l => l.Label.Contains(rest));
+					// "#N TEXT": the N-th of the things shown with that text
+					var nth = System.Text.RegularExpressions.Regex.Match(rest, @"^#(\d+) (.*)$");
+					if (nth.Success)
+						lines = lines.Where(l => l.Label.Trim() == nth.Groups[2].Value).Skip(int.Parse(nth.Groups[1].Value) - 1).ToList();
+					var line = lines.FirstOrDefault(l => l.Label.Trim() == rest) ?? lines.FirstOrDefault(l => nth.Success || l.Label.Contains(rest));
 					if (line == null)
 						return "nothing to tap shows " + rest;
 					line.Tap();
@@ -354,14 +358,19 @@ namespace Android
 			if (Top == null || modals.Count > 0)
 				return "no menu here";
 			var activity = Top;
-			var menu = new Menu();
-			bool show = activity.OnCreateOptionsMenu(menu);
-			foreach (var fragment in activity.Fragments.Where(f => f.HasOptionsMenu))
+			if (activity.OptionsMenu == null)
 			{
-				fragment.OnCreateOptionsMenu(menu, activity.MenuInflater);
-				show = true;
+				var made = new Menu();
+				bool show = activity.OnCreateOptionsMenu(made);
+				foreach (var fragment in activity.Fragments.Where(f => f.HasOptionsMenu))
+				{
+					fragment.OnCreateOptionsMenu(made, activity.MenuInflater);
+					show = true;
+				}
+				activity.OptionsMenu = show ? made : new Menu();
 			}
-			if (!show || menu.Items.Count == 0)
+			var menu = activity.OptionsMenu;
+			if (menu.Items.Count == 0)
 				return "this screen has no menu";
 			optionsMenu = lines => menu.Render(lines, "(menu)", item => Select(activity, item));
 			ShowModal(optionsMenu, null);

@@ -68,7 +68,8 @@ namespace MotorWeb
 			string path = context.Request.Url.AbsolutePath;
 			string rawQuery = context.Request.RawUrl.Contains("?") ? context.Request.RawUrl.Substring(context.Request.RawUrl.IndexOf('?') + 1) : string.Empty;
 			var query = HttpUtility.ParseQueryString(rawQuery, Encoding.UTF8);
-			Func<string, string> arg = name => (query[name] ?? string.Empty).Trim('"');
+			var posted = context.Request.HttpMethod == "POST" ? JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd()) : new JObject();
+			Func<string, string> arg = name => (posted[name] != null ? (string)posted[name] : Literal(query[name])) ?? string.Empty;
 			string body, type = "application/json; charset=utf-8";
 			int status = 200;
 			int services = path.IndexOf("/Services/", StringComparison.OrdinalIgnoreCase);
@@ -78,9 +79,16 @@ namespace MotorWeb
 				if (services >= 0 && (path.Contains("/AndroidService.asmx/") || path.Contains("/AppWebService.asmx/")))
 				{
 					string site = "http://" + context.Request.Url.Authority + path.Substring(0, services);
-					var answer = Answer(path.Substring(path.LastIndexOf('/') + 1), arg, site);
+					JToken answer = null;
+					try
+					{
+						answer = Answer(path.Substring(path.LastIndexOf('/') + 1), arg, site);
+					}
+					catch (JsonReaderException)
+					{
+					}
 					string text = answer == null ? null : answer.Type == JTokenType.String ? "\"" + answer + "\"" : answer.ToString(Formatting.None);
-					body = text == null ? "Unknown web method" : "{\"d\": \"" + text.Replace("\"", "\\\"") + "\"}\r\n";
+					body = text == null ? "Unknown web method or a parameter that is not JSON" : "{\"d\": " + JsonConvert.ToString(text) + "}\r\n";
 					status = text == null ? 500 : 200;
 				}
 				else if (reports >= 0)
@@ -100,6 +108,12 @@ namespace MotorWeb
 			context.Response.ContentLength64 = bytes.Length;
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 			context.Response.Close();
+		}
+
+		// A query value as the app writes it: a JSON string in double quotes, or a bare number.
+		static string Literal(string value)
+		{
+			return value != null && value.StartsWith("\"") ? JsonConvert.DeserializeObject<string>(value, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }) : value;
 		}
 
 		static JObject Failed(string message)
@@ -161,7 +175,7 @@ namespace MotorWeb
 					return Succeeded("Result", Rows(funcTag, from == null || relation == null ? Enumerable.Empty<JObject>() : Related(relation, from)));
 				case "GetWorkflowStatusDataForMobile":
 					return Succeeded("Result", new JArray(Waiting(userId).OrderBy(f => (string)f["BillDate"]).Select(f => new JObject {
-						["FuncTag"] = f["FuncTag"], ["BillID"] = f["BillID"], ["BillName"] = Function((string)f["FuncTag"])["FuncName"] + " " + f["BillID"],
+						["FuncTag"] = f["FuncTag"], ["BillID"] = f["BillID"], ["BillName"] = f["BillName"] ?? Function((string)f["FuncTag"])["FuncName"] + " " + f["BillID"],
 						["BillDate"] = f["BillDate"], ["ProposerID"] = f["ProposerID"], ["ProposerName"] = f["ProposerName"],
 						["SystemType"] = Function((string)f["FuncTag"])["SystemType"], ["IsAgent"] = -1 })));
 				case "DoFlowMove":
@@ -173,7 +187,7 @@ namespace MotorWeb
 					if (flow == null)
 						return Failed("表單 " + arg("BillID") + " 不在待簽清單");
 					flow["Answer"] = method == "WorkflowAgree" ? "同意" : "駁回";
-					flow["Opinion"] = arg("Opinion");
+					Record(funcTag, arg("BillID"))["簽核意見"] = flow["Answer"] + "：" + arg("Opinion");
 					return new JObject { ["ServiceResult"] = 1 };
 				case "GetRptUrl":
 					return site + "/Reports/" + funcTag + ".aspx?SessionGuid=" + arg("SessionGuid");

@@ -77,7 +77,7 @@ namespace VELSAVEL.Tests
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("==== 客戶資料明細 ====\n-- 客戶資料 --\n客戶編號 C002\n客戶簡稱 大同貿易", screens[5]);
 				Assert.Contains("(dialer) tel:04-2233-4455", screens[6]);
-				Assert.Contains("(browser) http://maps.google.com/maps?q=台中市範例路200號", screens[8]);
+				Assert.Contains("(browser) http://maps.google.com/maps?q=" + System.Uri.EscapeDataString("台中市範例路200號"), screens[8]);
 				Assert.DoesNotContain("(browser)", screens[10]);
 				Assert.DoesNotContain("(dialer)", screens[10]);
 			}
@@ -96,6 +96,20 @@ namespace VELSAVEL.Tests
 				Assert.Contains("[過濾: S0013]\n- S0013#大同貿易\n(", screens[8]);
 				Assert.Contains("==== 銷貨憑單明細 ====", screens[9]);
 				Assert.Contains("銷貨單號 S0013\n銷貨日期 2026/07/16", screens[9]);
+			}
+		}
+
+		[Fact]
+		public void BackOnAnEarlierListOrDetailItsOwnRecordsOpen()
+		{
+			using (var phone = new Phone())
+			{
+				string transcript = phone.Run(Phone.Then(Customers, "tap 查詢", "tap C002", "menu", "tap 銷貨憑單", "tap S0002", "menu", "tap 客戶資料", "back", "back", "tap S0013", "back", "back", "menu", "tap 訂購憑單"));
+				string[] screens = transcript.Split("\n$ ");
+				Assert.Contains("==== 客戶資料 ====\n[過濾: ]\n-  台中\n- C002#大同貿易\n", screens[10]);
+				Assert.Contains("銷貨單號 S0013", screens[13]);
+				Assert.Contains("(menu) 訂購憑單\n(menu) 銷貨憑單", screens[16]);
+				Assert.Contains("==== 訂購憑單 ====\n[過濾: ]\n-  2026/11/07\n- O0002#大同貿易\n(", Phone.Last(transcript));
 			}
 		}
 	}

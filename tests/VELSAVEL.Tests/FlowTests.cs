@@ -27,7 +27,8 @@ namespace VELSAVEL.Tests
 		{
 			using (var phone = new Phone())
 			{
-				string transcript = phone.Run(Phone.Then(Forms, "tap L0002", "tap 同意", "type 輸入意見內容 早日康復", "tap 確定", "home", "tap 簽核表單", "tap L0001", "tap 同意", "tap 確定", "tap L0001", "tap 同意", "tap 確定"));
+				string transcript = phone.Run(Phone.Then(Forms, "tap L0002", "tap 同意", "type 輸入意見內容 早日康復 & \"保重\" #1", "tap 確定", "home", "tap 簽核表單", "tap L0001", "tap 同意", "tap 確定", "tap L0001", "tap 同意", "tap 確定",
+					"home", "tap 電子表單", "tap 請假單", "tap 查詢", "tap L0002"));
 				string[] screens = transcript.Split("\n$ ");
 				Assert.Contains("[訊息]\n簽核同意確認\n[輸入意見內容: ]\n<確定>\n<取消>", screens[4]);
 				Assert.Contains("(toast) 同意成功", screens[6]);
@@ -35,6 +36,21 @@ namespace VELSAVEL.Tests
 				Assert.DoesNotContain("L0002", screens[8]);
 				Assert.Contains("(toast) 同意成功", screens[11]);
 				Assert.Contains("(toast) 同意失敗", screens[14]);
+				Assert.Contains("表單編號 L0002\n", Phone.Last(transcript));
+				Assert.Contains("簽核意見 同意：早日康復 & \"保重\" #1\n", Phone.Last(transcript));
+			}
+		}
+
+		[Fact]
+		public void OfTwoFormsShownAlikeTheTappedOneOpens()
+		{
+			using (var phone = new Phone(false))
+			{
+				phone.Settings(phone.Url, "b02", "b02pass");
+				string[] screens = phone.Run("tap 登入", "tap 簽核表單", "tap #2 王大明#訂購憑單", "back", "tap 王大明#訂購憑單").Split("\n$ ");
+				Assert.Contains("-  2026/12/08\n- 王大明#訂購憑單\n-  2026/12/10\n- 王大明#訂購憑單\n", screens[2]);
+				Assert.Contains("訂單單號 O0005", screens[3]);
+				Assert.Contains("訂單單號 O0003", screens[5]);
 			}
 		}
 

@@ -55,6 +55,7 @@ namespace VELSAVEL.Tests
 				foreach (var tile in new[] { "我的選單", "基本資料", "單據資料", "電子表單", "簽核表單", "報表分析" })
 					Assert.Contains("] " + tile, home);
 				Assert.Contains("(the app is closed)", Phone.Last(phone.Run("tap 登入", "back")));
+				Assert.Contains("==== 主要選單 ====", Phone.Last(phone.Run("type 帳號： c03", "type 密碼： pa&ss#03", "tap 登入")));
 			}
 		}
 

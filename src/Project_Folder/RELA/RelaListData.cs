@@ -21,8 +21,8 @@ namespace VELSAVEL
         private EditText _filterText;
         private FilterableAdapter _adapter;
 
-        private static string[] _items;
-        private static string[] _items2;
+        private string[] _items;
+        private string[] _items2;
 
         private List<FuncData> singledatas;
 
@@ -109,7 +109,7 @@ namespace VELSAVEL
             _listview.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
             {
                 Java.Lang.Object str = _listview.GetItemAtPosition(e.Position);
-                int index = Array.IndexOf(_items2, str.ToString().Trim());
+                int index = _adapter.IndexIn(_items2, e.Position);
 
                 if (index >= 0)
                 {

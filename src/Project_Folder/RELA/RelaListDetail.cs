@@ -16,12 +16,12 @@ namespace VELSAVEL
     [Activity(Label = "RelaListDetail", Theme = "@android:style/Theme.Holo.Light")]
     public class RelaListDetail : Activity
     {
-        static string EFuncTag;
-        static string EServer;
-        static string ESessionGuid;
-        static int ESystemType;
-        static string EID;
-        static string EFuncName;
+        string EFuncTag;
+        string EServer;
+        string ESessionGuid;
+        int ESystemType;
+        string EID;
+        string EFuncName;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -60,7 +60,7 @@ namespace VELSAVEL
                 }
                 else if (item.Caption.IndexOf("地址") >= 0)
                 {
-                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("http://maps.google.com/maps?q={0}", (object)item.Value)));
+                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("http://maps.google.com/maps?q={0}", (object)Uri.EscapeDataString(item.Value))));
                     this.StartActivity(intent);
                 }
             };

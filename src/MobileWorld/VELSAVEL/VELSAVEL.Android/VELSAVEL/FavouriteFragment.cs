@@ -11,7 +11,7 @@ using Android.Support.V4.App;
 
 namespace VELSAVEL
 {
-	public class FavouriteFragment : Fragment {
+	public class FavouriteFragment : Android.Support.V4.App.Fragment {
 		List<Tuple<string,int>> menuitems;
 		List<Favourite> xFavourite;
 
@@ -19,7 +19,7 @@ namespace VELSAVEL
 		
 		static string ESessionGuid;
 		static string EServer = null;
-		static bool xMode = false;
+		bool xMode = false;
 
 		public FavouriteFragment()
 		{

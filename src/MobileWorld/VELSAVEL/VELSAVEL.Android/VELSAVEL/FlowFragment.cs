@@ -12,7 +12,7 @@ using Android.Text;
 
 namespace VELSAVEL
 {
-	public class FlowFragment : Fragment {
+	public class FlowFragment : Android.Support.V4.App.Fragment {
 		ListView _listview;
 		EditText _filterText;
 		
@@ -70,7 +70,7 @@ namespace VELSAVEL
 			
 			_listview.ItemClick += (sender, e) => {
 				var item = _listview.GetItemAtPosition(e.Position);
-				int i = Array.IndexOf<string>(_items2, item.ToString().Trim());
+				int i = _adapter.IndexIn(_items2, e.Position);
 				if(i >= 0) {
 					Flow flow = flows[i];
 

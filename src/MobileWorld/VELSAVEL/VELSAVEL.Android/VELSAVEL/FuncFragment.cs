@@ -11,7 +11,7 @@ using Android.Support.V4.App;
 
 namespace VELSAVEL
 {
-	public class FuncFragment : ListFragment {
+	public class FuncFragment : Android.Support.V4.App.ListFragment {
 		List<Func> funcs;
 		static string EServer, ESessionGuid;
 		int EAppFunctionType;
