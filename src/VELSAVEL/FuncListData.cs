@@ -110,8 +110,6 @@ namespace VELSAVEL
             };
             _listview.ItemClick += (sender, e) =>
             {
-                Java.Lang.Object fdmobject = _listview.GetItemAtPosition(e.Position);  
-
                 int idx = _adapter.IndexIn(_items2, e.Position);
 
                 if(idx >= 0)

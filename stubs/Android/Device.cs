@@ -313,9 +313,9 @@ namespace Android
 					var lines = Reachable().Where(l => l.Tap != null && l.Label != null).ToList();
 					// "#N TEXT": the N-th of the things shown with that text
 					var nth = System.Text.RegularExpressions.Regex.Match(rest, @"^#(\d+) (.*)$");
-					if (nth.Success)
-						lines = lines.Where(l => l.Label.Trim() == nth.Groups[2].Value).Skip(int.Parse(nth.Groups[1].Value) - 1).ToList();
-					var line = lines.FirstOrDefault(l => l.Label.Trim() == rest) ?? lines.FirstOrDefault(l => nth.Success || l.Label.Contains(rest));
+					var line = nth.Success
+						? lines.Where(l => l.Label.Trim() == nth.Groups[2].Value).Skip(int.Parse(nth.Groups[1].Value) - 1).FirstOrDefault()
+						: lines.FirstOrDefault(l => l.Label.Trim() == rest) ?? lines.FirstOrDefault(l => l.Label.Contains(rest));
 					if (line == null)
 						return "nothing to tap shows " + rest;
 					line.Tap();

@@ -67,7 +67,7 @@ namespace Android.Support.V4.App
 				activity.Fragments.Add(fragment);
 				fragment.OnResume();
 			}
-			activity.OptionsMenu = null;
+			activity.InvalidateOptionsMenu();
 			return 0;
 		}
 	}

@@ -108,7 +108,6 @@ namespace VELSAVEL
 
             _listview.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
             {
-                Java.Lang.Object str = _listview.GetItemAtPosition(e.Position);
                 int index = _adapter.IndexIn(_items2, e.Position);
 
                 if (index >= 0)

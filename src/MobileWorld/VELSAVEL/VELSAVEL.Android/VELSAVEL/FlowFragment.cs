@@ -69,7 +69,6 @@ namespace VELSAVEL
 			};
 			
 			_listview.ItemClick += (sender, e) => {
-				var item = _listview.GetItemAtPosition(e.Position);
 				int i = _adapter.IndexIn(_items2, e.Position);
 				if(i >= 0) {
 					Flow flow = flows[i];
