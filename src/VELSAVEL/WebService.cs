@@ -89,8 +89,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (String)jbj["Message"];
                             return rSessionGuid;
@@ -121,9 +121,7 @@ namespace VELSAVEL
         {
             int rCounts = -1;
             //URL格式：http://<Server>/Services/AppWebService.asmx/GetCounts?<參數> 
-            string sWebSerName = "AppWebService";
-
-            string urlStr = sServer + "/Services/" + sWebSerName + ".asmx/GetCounts?";
+            string urlStr = sServer + "/Services/AppWebService.asmx/GetCounts?";
             string parStr = String.Format("SessionGuid=\"{0}\"&FuncSystemType={1}&FuncTag=\"{2}\"", sSessionGuid, iSystemType, sFuncTag);
 
             urlStr += parStr;
@@ -150,8 +148,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (String)jbj["Message"];
                             return rCounts;
@@ -173,9 +171,7 @@ namespace VELSAVEL
         static public List<Func> GetFuncList(string sServer, string sSessionGuid, int iAppFunctionType)
         {
             //URL格式：http://<Server>/Services/AndroidService.asmx/GetFuncSettings?<參數> 
-            string sWebSerName = "AndroidService";
-
-            string urlStr = sServer + "/Services/" + sWebSerName + ".asmx/GetFuncSettings?";
+            string urlStr = sServer + "/Services/AndroidService.asmx/GetFuncSettings?";
             string parStr = String.Format("SessionGuid=\"{0}\"&AppFunctionType={1}", sSessionGuid, iAppFunctionType);
 
             //sAppFunctionType為功能清單總類 01-業務  02-採購  03-庫存  04-會員  99-新聞             
@@ -203,8 +199,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
@@ -254,8 +250,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
@@ -307,8 +303,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
@@ -360,8 +356,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         jbj = (JsonObject)JsonObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (String)jbj["Message"];
                             return jbj;
@@ -372,11 +368,7 @@ namespace VELSAVEL
                         xRelationSystemType = (JsonArray)jbj["RelationSystemType"];
                         xRelationCount = (JsonArray)jbj["RelationFuncCount"];
 
-                        JsonValue value = jbj["Result"];
-                        string js2 = value.ToString();
-
-                        JsonObject jbj2 = (JsonObject)JsonObject.Parse(js2);
-                        return jbj2;
+                        return (JsonObject)JsonObject.Parse(jbj["Result"].ToString());
                     }
                 }
             }
@@ -388,12 +380,12 @@ namespace VELSAVEL
             return jbj;
         }
 
-        static public List<FuncData> GetRelaData(string sServer, string sSessionGuid, int iSystemType, string sFuncTag, int iFSystemType, string sFFungTag, string sFBillID)
+        static public List<FuncData> GetRelaData(string sServer, string sSessionGuid, int iSystemType, string sFuncTag, int iFSystemType, string sFFuncTag, string sFBillID)
         {
             //URL格式：http://<Server>/Services/AndroidService.asmx/GetRelationFormList?<參數> 
             string urlStr = sServer + "/Services/AndroidService.asmx/GetRelationFormList?";
             string parStr = String.Format("SessionGuid=\"{0}\"&SystemType={1}&FuncTag=\"{2}\"&FilterSystemType={3}&FilterFuncTag=\"{4}\"&FilterBillID=\"{5}\"",
-                                          sSessionGuid, iSystemType, sFuncTag, iFSystemType, sFFungTag, sFBillID);
+                                          sSessionGuid, iSystemType, sFuncTag, iFSystemType, sFFuncTag, sFBillID);
 
             urlStr += parStr;
 
@@ -418,8 +410,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
@@ -470,8 +462,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 1)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 1)
                         {
                             return true;
                         }
@@ -517,8 +509,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 1)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 1)
                         {
                             return true;
                         }
@@ -565,8 +557,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
@@ -616,18 +608,14 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         jbj = (JsonObject)JsonObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (String)jbj["Message"];
                             return jbj;
                         }
 
-                        JsonValue value = jbj["Result"];
-                        string js2 = value.ToString();
-
-                        JsonObject jbj2 = (JsonObject)JsonObject.Parse(js2);
-                        return jbj2;
+                        return (JsonObject)JsonObject.Parse(jbj["Result"].ToString());
                     }
                 }
             }
@@ -706,8 +694,8 @@ namespace VELSAVEL
                         string txtData = TrimJsonStr(js, 0);
                         JObject jbj = JObject.Parse(txtData);
 
-                        var iSingle = (int)jbj["ServiceResult"];
-                        if (iSingle == 0)
+                        var serviceResult = (int)jbj["ServiceResult"];
+                        if (serviceResult == 0)
                         {
                             Message = (string)jbj["Message"];
                             return list;
