@@ -18,7 +18,7 @@ namespace VELSAVEL
 		
 		FilterableAdapter _adapter;
 
-		static string[] _items, _items2;
+		static string[] _items, _flowItems;
 
 		List<Flow> flows;
 		string EServer, ESessionGuid;
@@ -29,8 +29,8 @@ namespace VELSAVEL
 		}
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) {
-			List<string> items = new List<string>(), items2 = new List<string>();
-			string now = string.Empty, lastDate = string.Empty;
+			List<string> items = new List<string>(), flowItems = new List<string>();
+			string groupDate = string.Empty, billDate = string.Empty;
 			base.OnCreateView(inflater, container, savedInstanceState);
 			
 			View view = inflater.Inflate(Resource.Layout.FlowFrag ,null);
@@ -42,18 +42,18 @@ namespace VELSAVEL
 
 			flows = WebService.GetMyFlowList(EServer, ESessionGuid);
 			foreach(var flow in flows) {
-				lastDate = flow.BillDate.Substring(0, 10);
-				if(now != lastDate) {
-					now = lastDate;
-					items.Add(" " + now);
+				billDate = flow.BillDate.Substring(0, 10);
+				if(groupDate != billDate) {
+					groupDate = billDate;
+					items.Add(" " + groupDate);
 				}
 				string fulltext = flow.ProposerName + "#" + flow.BillName;
 				fulltext = fulltext.Trim();
-				items2.Add(fulltext);
+				flowItems.Add(fulltext);
 				items.Add(fulltext);
 			}
 			_items = items.ToArray();
-			_items2 = items2.ToArray();
+			_flowItems = flowItems.ToArray();
 			
 			_listview = view.FindViewById<ListView>(Resource.Id.list);
 			_filterText = view.FindViewById<EditText>(Resource.Id.filterText);
@@ -69,17 +69,17 @@ namespace VELSAVEL
 			};
 			
 			_listview.ItemClick += (sender, e) => {
-				int i = _adapter.IndexIn(_items2, e.Position);
+				int i = _adapter.IndexIn(_flowItems, e.Position);
 				if(i >= 0) {
 					Flow flow = flows[i];
 
-					var flowOK = new Intent(Activity, typeof(FlowDetail));
-					flowOK.PutExtra("Server", EServer);
-					flowOK.PutExtra("SessionGuid", ESessionGuid);
-					flowOK.PutExtra("FuncTag", flow.FuncTag);
-					flowOK.PutExtra("ID", flow.BillID);
-					flowOK.PutExtra("SystemType", flow.SystemType);
-					StartActivity(flowOK);
+					var flowDetail = new Intent(Activity, typeof(FlowDetail));
+					flowDetail.PutExtra("Server", EServer);
+					flowDetail.PutExtra("SessionGuid", ESessionGuid);
+					flowDetail.PutExtra("FuncTag", flow.FuncTag);
+					flowDetail.PutExtra("ID", flow.BillID);
+					flowDetail.PutExtra("SystemType", flow.SystemType);
+					StartActivity(flowDetail);
 				}
 			};
 

@@ -20,7 +20,7 @@ namespace VELSAVEL
         EditText _filterText;
         FilterableAdapter _adapter;
         static string[] _items;
-        static string[] _items2;
+        static string[] _dataItems;
 
         List<FuncData> singledatas;
 
@@ -37,7 +37,7 @@ namespace VELSAVEL
         protected override void OnCreate(Bundle bundle)
         {
             List<string> listItems = new List<string>();
-            List<string> listItems2 = new List<string>();
+            List<string> dataItems = new List<string>();
             string glastkey = String.Empty;
             string gkey = String.Empty;
 
@@ -79,13 +79,13 @@ namespace VELSAVEL
 
                 tString = tString.Trim();
 
-                listItems2.Add(tString);
+                dataItems.Add(tString);
                 listItems.Add(tString );
 
             }
 
             _items = listItems.ToArray();
-            _items2 = listItems2.ToArray();
+            _dataItems = dataItems.ToArray();
 
             _listview = FindViewById<ListView>(Resource.Id.itemsvalue);
 
@@ -110,21 +110,21 @@ namespace VELSAVEL
             };
             _listview.ItemClick += (sender, e) =>
             {
-                int idx = _adapter.IndexIn(_items2, e.Position);
+                int idx = _adapter.IndexIn(_dataItems, e.Position);
 
                 if(idx >= 0)
                 {
                     FuncData pdata = singledatas[idx];
 
-                    Intent intent2 = new Intent(this, typeof(RelaListDetail));
-                    intent2.PutExtra("Server", EServer);
-                    intent2.PutExtra("SessionGuid", ESessionGuid);
-                    intent2.PutExtra("FuncTag", pdata.FuncTag);
-                    intent2.PutExtra("ID", pdata.ID);
-                    intent2.PutExtra("SystemType", ESystemType);
-                    intent2.PutExtra("FuncName", EFuncName);
+                    Intent intent = new Intent(this, typeof(RelaListDetail));
+                    intent.PutExtra("Server", EServer);
+                    intent.PutExtra("SessionGuid", ESessionGuid);
+                    intent.PutExtra("FuncTag", pdata.FuncTag);
+                    intent.PutExtra("ID", pdata.ID);
+                    intent.PutExtra("SystemType", ESystemType);
+                    intent.PutExtra("FuncName", EFuncName);
                     
-                    this.StartActivity(intent2);
+                    this.StartActivity(intent);
                 }
 
 

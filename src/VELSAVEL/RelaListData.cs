@@ -22,7 +22,7 @@ namespace VELSAVEL
         private FilterableAdapter _adapter;
 
         private string[] _items;
-        private string[] _items2;
+        private string[] _dataItems;
 
         private List<FuncData> singledatas;
 
@@ -38,7 +38,7 @@ namespace VELSAVEL
         protected override void OnCreate(Bundle bundle)
         {
             List<string> vals = new List<string>();
-            List<string> valsTag = new List<string>();
+            List<string> dataItems = new List<string>();
             string groupby = string.Empty;
             string groupby_next = string.Empty;
 
@@ -75,13 +75,13 @@ namespace VELSAVEL
                     valstr = single.MainTag;
 
                 valstr = valstr.Trim();
-                valsTag.Add(valstr);
+                dataItems.Add(valstr);
                 vals.Add(valstr);
             }
 
            
             _items = vals.ToArray();
-            _items2 = valsTag.ToArray();
+            _dataItems = dataItems.ToArray();
 
             _listview = FindViewById<ListView>(Resource.Id.lvItems);
             _filterText = FindViewById<EditText>(Resource.Id.filterText);
@@ -108,7 +108,7 @@ namespace VELSAVEL
 
             _listview.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
             {
-                int index = _adapter.IndexIn(_items2, e.Position);
+                int index = _adapter.IndexIn(_dataItems, e.Position);
 
                 if (index >= 0)
                 {
