@@ -20,8 +20,8 @@ namespace VELSAVEL
 			ImageView img = view.FindViewById<ImageView>(Resource.Id.img);
 			img.SetImageResource(Resource.Drawable.Treasure);
 
-			DialogListView lissss = view.FindViewById<DialogListView>(Android.Resource.Id.List);
-			lissss.Root = InitializeRoot();
+			DialogListView dialog = view.FindViewById<DialogListView>(Android.Resource.Id.List);
+			dialog.Root = InitializeRoot();
 
 			return view;
 		}

@@ -31,9 +31,9 @@ namespace VELSAVEL
 		private static void ReadXml() {
 			if(System.IO.File.Exists(storeLocation)) {
 				var xSerializer = new XmlSerializer(typeof(List<Favourite>));
-				using(var FileStream = new System.IO.FileStream(storeLocation, System.IO.FileMode.Open))
+				using(var fileStream = new System.IO.FileStream(storeLocation, System.IO.FileMode.Open))
 				{
-					xFavourite = (List<Favourite>)xSerializer.Deserialize(FileStream);
+					xFavourite = (List<Favourite>)xSerializer.Deserialize(fileStream);
 				}				
 			} else {
 				xFavourite.Add(new Favourite() {ID = 1, FuncName = "歡迎使用正航行動家"});
@@ -56,9 +56,9 @@ namespace VELSAVEL
 		
 		public static string DatabaseFilePath { 
 			get {
-				var sqliteFilename = "FavouriteDB.xml";
+				var fileName = "FavouriteDB.xml";
 				var documentsPath = System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal);
-				var path = System.IO.Path.Combine(documentsPath, sqliteFilename);
+				var path = System.IO.Path.Combine(documentsPath, fileName);
 				return path;
 			}
 		}

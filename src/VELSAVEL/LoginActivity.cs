@@ -56,8 +56,8 @@ namespace VELSAVEL
             imgview.SetImageResource(Resource.Drawable.Title);
 
             // 設定連線資料 **********************
-            var root = FindViewById<DialogListView>(Android.Resource.Id.List);
-            root.Root = InitializeRoot();
+            var dialog = FindViewById<DialogListView>(Android.Resource.Id.List);
+            dialog.Root = InitializeRoot();
  
        }
 
@@ -70,8 +70,7 @@ namespace VELSAVEL
 
             if (xMessage == string.Empty)
             {
-                Intent i;
-                i = new Intent(this, typeof(HomeActivity));
+                Intent i = new Intent(this, typeof(HomeActivity));
                 i.PutExtra("Server", loginPara.Server);
                 i.PutExtra("SessionGuid", xSGuid);
                 i.PutExtra("AppFunctionType", 1);    // 1: Main Menu 2: ScanQR Code

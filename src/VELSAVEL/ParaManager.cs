@@ -65,9 +65,9 @@ namespace VELSAVEL
         {
             get
             {
-                var sqliteFilename = "ParaDB.xml";
+                var fileName = "ParaDB.xml";
                 string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal); // Documents folder
-                var path = System.IO.Path.Combine(documentsPath, sqliteFilename);
+                var path = System.IO.Path.Combine(documentsPath, fileName);
 
                 return path;
             }

@@ -26,8 +26,8 @@ namespace VELSAVEL
 
             // 設定連線資料 **********************
             SetContentView(Resource.Layout.dialogView);
-            var root = FindViewById<DialogListView>(Android.Resource.Id.List);
-            root.Root = InitializeRoot();
+            var dialog = FindViewById<DialogListView>(Android.Resource.Id.List);
+            dialog.Root = InitializeRoot();
         }
 
         protected void SaveData()
@@ -36,7 +36,7 @@ namespace VELSAVEL
             LoginActivity.loginPara.Company = ECompany.Value;
             LoginActivity.loginPara.ID = EID.Value;
             LoginActivity.loginPara.Password = EPassword.Value;
-            LoginActivity.loginPara.PassKeep = (bool)EPassKeep.Value;
+            LoginActivity.loginPara.PassKeep = EPassKeep.Value;
             ParaManager.WritePara(LoginActivity.loginPara);
             StartActivity(typeof(LoginActivity));
 
