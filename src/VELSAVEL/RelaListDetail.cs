@@ -35,13 +35,13 @@ namespace VELSAVEL
             EID = Intent.GetStringExtra("ID");
             EFuncName = Intent.GetStringExtra("FuncName");
             
-            JsonObject flow = WebService.GetFuncDetail(EServer, ESessionGuid, ESystemType, EFuncTag, EID);
+            JsonObject detail = WebService.GetFuncDetail(EServer, ESessionGuid, ESystemType, EFuncTag, EID);
 
-            JsonElement je = JsonElement.FromJson(flow);
+            JsonElement je = JsonElement.FromJson(detail);
             SetContentView(Resource.Layout.DetailData);
 
             DialogListView dialogListView = FindViewById<DialogListView>(Android.Resource.Id.List);
-            dialogListView.Root = je as RootElement;
+            dialogListView.Root = je;
             Title = EFuncName + "明細";
 
             dialogListView.ItemClick += (sender, e) =>
@@ -50,17 +50,17 @@ namespace VELSAVEL
                 System.Console.WriteLine(item.Caption + " " + item.Value);
                 if (item.Caption.IndexOf("電話") >= 0)
                 {
-                    Intent dial = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("tel:{0}", (object)item.Value)));
+                    Intent dial = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("tel:{0}", item.Value)));
                     this.StartActivity(dial);
                 }
                 else if (item.Caption.IndexOf("电话") >= 0)
                 {
-                    Intent dial = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("tel:{0}", (object)item.Value)));
+                    Intent dial = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("tel:{0}", item.Value)));
                     this.StartActivity(dial);
                 }
                 else if (item.Caption.IndexOf("地址") >= 0)
                 {
-                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("http://maps.google.com/maps?q={0}", (object)Uri.EscapeDataString(item.Value))));
+                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(string.Format("http://maps.google.com/maps?q={0}", Uri.EscapeDataString(item.Value))));
                     this.StartActivity(intent);
                 }
             };
@@ -77,7 +77,7 @@ namespace VELSAVEL
                 {
                     func = val.ToString();
 
-                    IMenuExtensions.Add(menu, func.Substring(1, func.Length - 2));
+                    menu.Add(func.Substring(1, func.Length - 2));
                 }
                 
                 return true;
@@ -97,22 +97,22 @@ namespace VELSAVEL
             JsonArray SystemType = WebService.GetRelationSystemType();
 
             string func = item.TitleFormatted.ToString();
-            int iindex = 0;
+            int funcIndex = 0;
 
             int index = 0;
-            string func_ch;
+            string funcName;
             foreach (JsonValue val in FunctionName)
             {
-                func_ch = val.ToString();
-                if (func_ch.Substring(1, func_ch.Length - 2) == func)
+                funcName = val.ToString();
+                if (funcName.Substring(1, funcName.Length - 2) == func)
                 {
-                    iindex = index;
+                    funcIndex = index;
                 }
                 index++;
             }
 
-            string oppFunctionTag = (string)FunctionTag[iindex];
-            int oppSystemType = (int)SystemType[iindex];
+            string oppFunctionTag = (string)FunctionTag[funcIndex];
+            int oppSystemType = (int)SystemType[funcIndex];
 
             Intent i = new Intent(this, typeof(RelaListData));
             i.PutExtra("Server", EServer);

@@ -147,14 +147,6 @@ namespace Android.Views
 		IMenuItem Add(string title);
 	}
 
-	public static class IMenuExtensions
-	{
-		public static IMenuItem Add(this IMenu menu, string title)
-		{
-			return menu.Add(title);
-		}
-	}
-
 	class MenuItem : Java.Lang.Object, IMenuItem
 	{
 		public int ItemId { get; set; }
