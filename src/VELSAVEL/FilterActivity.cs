@@ -38,7 +38,7 @@ namespace VELSAVEL
 			Button btnMain = FindViewById<Button>(Resource.Id.btnMain);
 			btnMain.Click += delegate {
 				if(mainMenu == null) {
-					mainMenu = new PopupMenu(this, FindViewById<Button>(Resource.Id.btnMain));
+					mainMenu = new PopupMenu(this, btnMain);
 					
 					mainMenu.Menu.Add("群組條件");
 					mainMenu.Menu.Add("主要條件");
@@ -46,8 +46,8 @@ namespace VELSAVEL
 					
 					mainMenu.Menu.Add("取消");
 					
-					mainMenu.MenuItemClick += async (s1, arg1) => {
-						var sel = arg1.Item.TitleFormatted.ToString();
+					mainMenu.MenuItemClick += async (sender, e) => {
+						var sel = e.Item.TitleFormatted.ToString();
 						if(sel != "取消") {
 							await GetBarcode(sel);
 						}
@@ -78,13 +78,12 @@ namespace VELSAVEL
 			
 			root.Add(sect);
 			
-			var rootSect = new Section(string.Empty);
-			rootSect.Add(
+			sect = new Section(string.Empty);
+			sect.Add(
 				new ButtonElement("查詢", delegate {
 					QueryClick();
 				})
 			);
-			sect = rootSect;
 			root.Add(sect);			
 			return root;
 		}

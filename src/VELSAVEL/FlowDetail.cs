@@ -39,7 +39,7 @@ namespace VELSAVEL
             SetContentView(Resource.Layout.FlowDetail);
 
             DialogListView dialogListView = FindViewById<DialogListView>(Android.Resource.Id.List);
-            dialogListView.Root = je as RootElement;
+            dialogListView.Root = je;
             Title = "簽核表單明細";
 
             ApproveButton = FindViewById<Button>(Resource.Id.ApproveButton);
@@ -59,7 +59,7 @@ namespace VELSAVEL
         public async Task Approve()
         {
             bool? result = await showInputDialog("簽核同意確認");
-            if ((result == true) && (result != null))
+            if (result == true)
             {
                 if (WebService.WorkflowAgree(EServer, ESessionGuid, ESystemType, EFuncTag, EID, edittext.Text))
                     Toast.MakeText(this, "同意成功", ToastLength.Short).Show();
@@ -73,7 +73,7 @@ namespace VELSAVEL
         public async Task Reject()
         {
             bool? result = await showInputDialog("簽核駁回確認");
-            if ((result == true) && (result != null))
+            if (result == true)
             {
                 if (WebService.WorkflowUnAgree(EServer, ESessionGuid, ESystemType, EFuncTag, EID, edittext.Text))
                     Toast.MakeText(this, "駁回成功", ToastLength.Short).Show();
@@ -91,8 +91,7 @@ namespace VELSAVEL
             alert.SetView(dialogView);
             var tcs = new TaskCompletionSource<bool?>();
 
-            TextView promptTV;
-            promptTV = dialogView.FindViewById<TextView>(Resource.Id.textview);   
+            TextView promptTV = dialogView.FindViewById<TextView>(Resource.Id.textview);   
             edittext = dialogView.FindViewById <EditText>(Resource.Id.EditText);   
 
             promptTV.Text = msg;

@@ -42,7 +42,7 @@ namespace VELSAVEL
       }
       else
       {
-        System.Array.Resize<string>(ref items, funcs.Count);
+        System.Array.Resize(ref items, funcs.Count);
         int i = 0;
         foreach (Func func in funcs)
         {
