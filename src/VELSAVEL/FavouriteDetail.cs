@@ -31,7 +31,6 @@ namespace VELSAVEL
       ESessionGuid = Intent.GetStringExtra("SessionGuid");
       EID = Intent.GetIntExtra("ID", 0);
       EFuncTag = Intent.GetStringExtra("FuncTag");
-      string funcName = Intent.GetStringExtra("FuncName");
       ESystemType = Intent.GetIntExtra("SystemType", 0);
       EAppFunctionType = Intent.GetIntExtra("AppFunctionType", 0);
       currentFavourite = FavouriteManager.GetFavourite(EID);

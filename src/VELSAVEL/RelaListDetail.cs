@@ -90,7 +90,7 @@ namespace VELSAVEL
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            JsonObject obj = WebService.GetFuncDetail(EServer, ESessionGuid, ESystemType, EFuncTag, EID);
+            WebService.GetFuncDetail(EServer, ESessionGuid, ESystemType, EFuncTag, EID);
 
             JsonArray FunctionTag = WebService.GetRelationFuncTag();
             JsonArray FunctionName = WebService.GetRelationFuncName();
